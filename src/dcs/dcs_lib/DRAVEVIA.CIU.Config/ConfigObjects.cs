@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Xml.Serialization;
 using DRAVEVIA.CIU.Common;
 
 namespace DRAVEVIA.CIU.Configuration
